@@ -10,7 +10,7 @@ namespace Code.Components
     {
         [SerializeField]
         [Tooltip("The free look camera.")]
-        private FreeLookCamera freeLookCamera;
+        private CameraController freeLookCamera;
         [SerializeField]
         [Tooltip("List of Fixed position Cameras")]
         private List<Camera> fixedPositionCameras;
