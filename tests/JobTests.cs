@@ -42,6 +42,8 @@ namespace Tests
         [Fact]
         public void ZoomMovesTheCameraTowardAndAwayFromTheRig()
         {
+            // Placed away from its parent's origin, the rig still zooms along the camera's line to it.
+            _scene.Rig.transform.localPosition = new Vector3(5, 0, 0);
             _scene.Run("zoom 1");
             AssertNear(new Vector3(0, 0, -9), _scene.FreeLookCamera.transform.localPosition);
             _scene.Run("zoom -1");
@@ -51,6 +53,8 @@ namespace Tests
         [Fact]
         public void ZoomChecksItsLimitsBeforeTheStepAndIgnoresAStepWithNoVerticalPart()
         {
+            // The limits measure the camera's distance to the rig, wherever the rig is placed.
+            _scene.Rig.transform.localPosition = new Vector3(0, 0, 5);
             for (int i = 0; i < 10; i++)
             {
                 _scene.Run("zoom 1");

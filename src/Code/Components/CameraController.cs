@@ -74,19 +74,20 @@ namespace Code.Components
             {
                 return;
             }
-            Vector3 directionToRigCenter = (transform.localPosition - _controlledCamera.transform.localPosition).normalized;
+            // The camera's local position is in the rig's space, whose origin is the rig's center.
+            Vector3 directionToRigCenter = (Vector3.zero - _controlledCamera.transform.localPosition).normalized;
             if (context.ReadValue<Vector2>().y > 0)
             {
                 // Limits are checked before the step, so the distance can pass zoomMin or zoomMax
                 // by up to one zoomSpeed.
-                if ((_cameraTargetPosition - transform.localPosition).magnitude > zoomMin)
+                if (_cameraTargetPosition.magnitude > zoomMin)
                 {
                     _cameraTargetPosition += directionToRigCenter * zoomSpeed;
                 }
             }
             else
             {
-                if ((_cameraTargetPosition - transform.localPosition).magnitude < zoomMax)
+                if (_cameraTargetPosition.magnitude < zoomMax)
                 {
                     _cameraTargetPosition -= directionToRigCenter * zoomSpeed;
                 }
