@@ -22,7 +22,6 @@ namespace Code.Components
         private float zoomMax;
 
         private Camera _controlledCamera;
-        private Vector3 _cameraPositionTarget;
         private float _rigRotateDirection;
         private Vector3 _cameraTargetPosition;
 
