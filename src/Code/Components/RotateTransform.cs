@@ -23,7 +23,7 @@ namespace Code.Components
             // the combined result.
             transform.Rotate(Vector3.right * (xAxisRotationSpeed * Time.deltaTime));
             transform.Rotate(Vector3.up * (yAxisRotationSpeed * Time.deltaTime));
-            transform.Rotate((Vector3.forward) * (zAxisRotationSpeed * Time.deltaTime));
+            transform.Rotate(Vector3.forward * (zAxisRotationSpeed * Time.deltaTime));
         }
     }
 }
