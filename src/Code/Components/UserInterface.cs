@@ -58,12 +58,12 @@ namespace Code.Components
             // not to share objects.
             foreach (var label in frenchLabels)
             {
-                label.gameObject.SetActive(false);
+                label.SetActive(false);
             }
             
             foreach (var label in englishLabels)
             {
-                label.gameObject.SetActive(true);
+                label.SetActive(true);
             }
         }
 
@@ -74,12 +74,12 @@ namespace Code.Components
         {
             foreach (var label in frenchLabels)
             {
-                label.gameObject.SetActive(true);
+                label.SetActive(true);
             }
             
             foreach (var label in englishLabels)
             {
-                label.gameObject.SetActive(false);
+                label.SetActive(false);
             }
         }
     }
